@@ -17,7 +17,7 @@ public class UserInteraction : MonoBehaviour {
 
 	void OnMouseDrag()
     {
-        cursorPosition  = Camera.main.ScreenToViewportPoint(Input.mousePosition);
+        cursorPosition  = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         print("Cursor is at : " + cursorPosition);
     }
     void OnMouseUp()
