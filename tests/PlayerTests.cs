@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -5,6 +6,9 @@ using Xunit;
 public class PlayerTests
 {
 	readonly Player player = new Player();
+
+	// each test writes its results/ in a folder of its own
+	public PlayerTests() => Directory.SetCurrentDirectory(Directory.CreateTempSubdirectory().FullName);
 
 	Vector3 bead => player.bead.transform.position;
 
@@ -66,5 +70,20 @@ public class PlayerTests
 		Assert.Equal(0, bead.x); // up ends the pull
 		handle("mouse 320 400", "down", "mouse 160 400", "run 20");
 		Assert.True(bead.x < -0.1f);
+	}
+
+	[Fact]
+	public void RunLeavesTrajectoryVelocityAndLog()
+	{
+		handle("space");
+		Vector3 first = bead;
+		handle("run 4", "space");
+		string[] trajectory = File.ReadAllLines(Directory.GetFiles("results", "beadTrajectory-*.txt")[0]);
+		Assert.Equal(5, trajectory.Length);
+		Assert.Equal(first.x + " " + first.y, trajectory[0]);
+		Assert.Equal(5, File.ReadAllLines(Directory.GetFiles("results", "beadVelocity-*.txt")[0]).Length);
+		string log = File.ReadAllText("results/log.txt");
+		Assert.Contains("mass 1", log);
+		Assert.Contains("Time Step 0.01", log);
 	}
 }

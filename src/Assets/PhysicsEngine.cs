@@ -43,6 +43,7 @@ public class PhysicsEngine : MonoBehaviour {
 		gravityForce = gravity * parameters.mass;
 		state.position = new Vector3(parameters.initPosition_x, parameters.initPosition_y, 0);
 		state.velocity = new Vector3(parameters.initVelocity_x, parameters.initVelocity_y, 0);
+		setupFiles();
 	}
 	
 
@@ -53,6 +54,12 @@ public class PhysicsEngine : MonoBehaviour {
 			simulationStopped = !simulationStopped;
 			if(!simulationStopped)
 				init();
+			else
+			{
+				velocityFile.Close();
+				posFile.Close();
+				logFile.Close();
+			}
 		}
 	
 		
@@ -75,6 +82,8 @@ public class PhysicsEngine : MonoBehaviour {
 		
 		Vector3 acceleration =  (gravityForce + userForce + lambda *normal)/parameters.mass;
 		updatePosition(acceleration);
+		posFile.WriteLine(state.position.x + " " + state.position.y);
+		velocityFile.WriteLine(state.velocity.x + " " + state.velocity.y);
 		
 		// move bead on screen
 		GameObject.FindGameObjectWithTag("sphere").transform.position = state.position;
@@ -145,11 +154,13 @@ public class PhysicsEngine : MonoBehaviour {
 	{
 		string formattedDate = string.Format("{0:MM-dd_hh-mm-ss-tt}", System.DateTime.Now);
 		
-		velFileName = "results\\beadVelocity-" + formattedDate + ".txt";
-		posFileName = "results\\beadTrajectory-" + formattedDate + ".txt";
+		velFileName = "results/beadVelocity-" + formattedDate + ".txt";
+		posFileName = "results/beadTrajectory-" + formattedDate + ".txt";
+		Directory.CreateDirectory("results");
 		
 		velocityFile = new StreamWriter(velFileName);
 		posFile = new StreamWriter(posFileName);
+		logFile = new StreamWriter("results/log.txt", true);
 		
 		logFile.WriteLine("***************************Starting Simulation**********************************************");
 		logFile.WriteLine("Parameters : ");
