@@ -1,6 +1,7 @@
 // A plain stand-in for the Unity engine, which cannot be had here: only the members that the scripts
 // in src/Assets, the example (the Unity player's part) and the tests call. The host (example/) fills
-// the scene, sends the callbacks each frame and sets the input below; nothing is drawn.
+// the scene, sends the callbacks each frame and sets the input below; nothing is drawn, so colours,
+// widths and labels are taken and left unused.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -129,16 +130,14 @@ namespace UnityEngine
 	public class LineRenderer : Component
 	{
 		public Material material;
-		public Color startColor, endColor;
-		public float startWidth, endWidth;
 		Vector3[] positions = new Vector3[0];
 
 		public int positionCount => positions.Length;
 		public void SetVertexCount(int count) => Array.Resize(ref positions, count);
 		public void SetPosition(int index, Vector3 position) => positions[index] = position;
 		public Vector3 GetPosition(int index) => positions[index];
-		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
-		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
+		public void SetColors(Color start, Color end) { }
+		public void SetWidth(float start, float end) { }
 	}
 
 	// an orthographic camera on a screen of pixelWidth x pixelHeight pixels, origin bottom left
