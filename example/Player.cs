@@ -27,8 +27,8 @@ public class Player
 			o.SendMessage("Start");
 	}
 
-	// one line of the user's input, then a frame (run N: N frames); returns the bead's position
-	public string handle(string line)
+	// one line of the user's input, then a frame (run N: N frames) of fixedSteps fixed steps; returns the bead's position
+	public string handle(string line, int fixedSteps = 1)
 	{
 		string[] word = line.Split(' ', 3);
 		switch (word[0])
@@ -44,15 +44,15 @@ public class Player
 				break;
 		}
 		for (int n = word[0] == "run" ? int.Parse(word[1]) : 1; n > 0; n--)
-			frame();
+			frame(fixedSteps);
 		return "bead at " + bead.transform.position;
 	}
 
-	void frame()
+	void frame(int fixedSteps)
 	{
-		foreach (var o in GameObject.scene)
-			o.SendMessage("FixedUpdate");
-		Input.buttonDown = null;
+		for (int n = 0; n < fixedSteps; n++)
+			foreach (var o in GameObject.scene)
+				o.SendMessage("FixedUpdate");
 		Vector3 fromBead = Camera.main.ScreenToWorldPoint(Input.mousePosition) - bead.transform.position;
 		fromBead.z = 0; // the camera looks along z
 		if (pressed && fromBead.magnitude <= bead.GetComponent<SphereCollider>().radius)
@@ -63,9 +63,19 @@ public class Player
 		pressed = false;
 		if (held)
 			bead.SendMessage("OnMouseDrag");
+		foreach (var o in GameObject.scene)
+			o.SendMessage("Update");
+		Input.buttonDown = null;
 		GUI.field = 0;
 		foreach (var o in GameObject.scene)
 			o.SendMessage("OnGUI");
+	}
+
+	// the application quits: each object is destroyed
+	public void quit()
+	{
+		foreach (var o in GameObject.scene)
+			o.SendMessage("OnDestroy");
 	}
 
 	static void Main()
@@ -79,5 +89,6 @@ public class Player
 		string input;
 		while ((input = Console.ReadLine()) != null)
 			Console.WriteLine(player.handle(input));
+		player.quit();
 	}
 }

@@ -30,21 +30,36 @@ public class PlayerTests
 	[Fact]
 	public void TypedInitialPositionIsWhereTheNextStartPutsTheBead()
 	{
-		handle("type 2 0", "type 3 -1", "space");
+		handle("type 2 0", "type 3 -1", "space", "run 1");
 		Assert.Equal(new Vector3(0, -1, 0), bead);
 	}
 
 	[Fact]
 	public void SpaceStartsStopsAndRestarts()
 	{
-		handle("space", "run 10");
+		// a press is taken by the next frame's fixed step
+		handle("space", "run 10", "space", "run 1");
 		Vector3 stopped = bead;
 		Assert.True(stopped.y < -0.01f);
-		handle("space", "run 10");
+		handle("run 10");
 		Assert.Equal(stopped, bead);
-		handle("space");
+		handle("space", "run 1");
 		Assert.Equal(1, bead.x, 2);
 		Assert.Equal(0, bead.y, 2);
+	}
+
+	[Fact]
+	public void SpaceTogglesOnceWhateverTheFixedStepsOfItsFrame()
+	{
+		player.handle("space", 0);
+		handle("run 5");
+		Vector3 started = bead;
+		Assert.True(started.y < -0.001f);
+		player.handle("space", 2);
+		Assert.NotEqual(started, bead);
+		Vector3 stopped = bead;
+		handle("run 5");
+		Assert.Equal(stopped, bead);
 	}
 
 	[Fact]
@@ -75,9 +90,9 @@ public class PlayerTests
 	[Fact]
 	public void RunLeavesTrajectoryVelocityAndLog()
 	{
-		handle("space");
+		handle("space", "run 1");
 		Vector3 first = bead;
-		handle("run 4", "space");
+		handle("run 3", "space", "run 1");
 		string[] trajectory = File.ReadAllLines(Directory.GetFiles("results", "beadTrajectory-*.txt")[0]);
 		Assert.Equal(5, trajectory.Length);
 		Assert.Equal(first.x + " " + first.y, trajectory[0]);
@@ -85,5 +100,15 @@ public class PlayerTests
 		string log = File.ReadAllText("results/log.txt");
 		Assert.Contains("mass 1", log);
 		Assert.Contains("Time Step 0.01", log);
+	}
+
+	[Fact]
+	public void QuitWhileRunningKeepsTheRecordedSteps()
+	{
+		handle("space", "run 3");
+		player.quit();
+		Assert.Equal(3, File.ReadAllLines(Directory.GetFiles("results", "beadTrajectory-*.txt")[0]).Length);
+		Assert.Equal(3, File.ReadAllLines(Directory.GetFiles("results", "beadVelocity-*.txt")[0]).Length);
+		Assert.Contains("mass 1", File.ReadAllText("results/log.txt"));
 	}
 }

@@ -22,6 +22,7 @@ public class PhysicsEngine : MonoBehaviour {
 	string posFileName;
 	
 	bool simulationStopped = true; // press space to (re)start simulation
+	bool startStopPressed; // read each frame, taken by the next fixed step
 
 	// Use this for initialization
 	void Start () {
@@ -47,10 +48,16 @@ public class PhysicsEngine : MonoBehaviour {
 	}
 	
 
+	void Update () {
+		if(Input.GetButtonDown("Jump"))
+			startStopPressed = true;
+	}
+
 	void FixedUpdate () {
 	
-		if(Input.GetButtonDown("Jump"))
+		if(startStopPressed)
 		{
+			startStopPressed = false;
 			simulationStopped = !simulationStopped;
 			if(!simulationStopped)
 				init();
@@ -149,6 +156,16 @@ public class PhysicsEngine : MonoBehaviour {
 		return (normalDerivativeProduct + springEnergy + dampeningEnergy + externalForceProjection ) / (Vector3.Dot(normal, normal));
 	}
 	
+	
+	void OnDestroy()
+	{
+		if(!simulationStopped)
+		{
+			velocityFile.Close();
+			posFile.Close();
+			logFile.Close();
+		}
+	}
 	
 	void setupFiles()
 	{
