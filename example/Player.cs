@@ -23,8 +23,7 @@ public class Player
 		bead.AddComponent<SphereCollider>();
 		bead.AddComponent<UserInteraction>();
 		bead.AddComponent<PhysicsEngine>();
-		foreach (var o in GameObject.scene)
-			o.SendMessage("Start");
+		sendToScene("Start");
 	}
 
 	// one line of the user's input, then a frame (run N: N frames) of fixedSteps fixed steps; returns the bead's position
@@ -51,8 +50,7 @@ public class Player
 	void frame(int fixedSteps)
 	{
 		for (int n = 0; n < fixedSteps; n++)
-			foreach (var o in GameObject.scene)
-				o.SendMessage("FixedUpdate");
+			sendToScene("FixedUpdate");
 		Vector3 fromBead = Camera.main.ScreenToWorldPoint(Input.mousePosition) - bead.transform.position;
 		fromBead.z = 0; // the camera looks along z
 		if (pressed && fromBead.magnitude <= bead.GetComponent<SphereCollider>().radius)
@@ -63,19 +61,22 @@ public class Player
 		pressed = false;
 		if (held)
 			bead.SendMessage("OnMouseDrag");
-		foreach (var o in GameObject.scene)
-			o.SendMessage("Update");
+		sendToScene("Update");
 		Input.buttonDown = null;
 		GUI.field = 0;
-		foreach (var o in GameObject.scene)
-			o.SendMessage("OnGUI");
+		sendToScene("OnGUI");
 	}
 
 	// the application quits: each object is destroyed
 	public void quit()
 	{
+		sendToScene("OnDestroy");
+	}
+
+	static void sendToScene(string message)
+	{
 		foreach (var o in GameObject.scene)
-			o.SendMessage("OnDestroy");
+			o.SendMessage(message);
 	}
 
 	static void Main()
